@@ -33,7 +33,6 @@ namespace NoMineDust.Example
             scene.SendMessage("Awake");
         }
 
-        // A null name makes an entry with a null prefab.
         public static EffectList Effects(params string[] names)
         {
             var entries = names.Select(n => new EffectList.EffectData { m_prefab = n == null ? null : new GameObject(n) });
