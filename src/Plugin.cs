@@ -44,7 +44,7 @@ namespace NoMineDust
                 if (prefab == null || !seen.Add(prefab)) continue;
 
                 foreach (var comp in GetTargetComponents(prefab))
-                    StripDestroyEffects(comp);
+                    StripBlockedEffects(comp);
             }
         }
 
@@ -63,7 +63,7 @@ namespace NoMineDust
             }
         }
 
-        static void StripDestroyEffects(Component comp)
+        static void StripBlockedEffects(Component comp)
         {
             // Any EffectList field whose name contains "destroy" or "hit", public or not, is
             // filtered, so hit and destroy effects are handled alike.
