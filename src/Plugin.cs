@@ -76,7 +76,7 @@ namespace NoMineDust
             {
                 // Entries with a null prefab are kept, so only effects whose prefab name is in
                 // BlockedEffects are dropped.
-                if (f.GetValue(comp) is EffectList effectList && effectList?.m_effectPrefabs != null)
+                if (f.GetValue(comp) is EffectList effectList && effectList.m_effectPrefabs != null)
                 {
                     var filtered = effectList.m_effectPrefabs
                         .Where(e => e?.m_prefab == null || !Plugin.BlockedEffects.Contains(e.m_prefab.name))
